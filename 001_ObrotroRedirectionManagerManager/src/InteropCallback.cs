@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Obrotro.RedirectionManager;
 using Obrotro.RedirectionManager.COM;
-using Obrotro.Diagnostics;
 
 namespace Obrotro.RedirectionManager.Manager.Common
 {
