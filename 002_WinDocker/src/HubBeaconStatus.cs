@@ -1,0 +1,12 @@
+namespace WinDocker
+{
+    public enum HubBeaconStatus
+    {
+        StatusDisconnected,
+        StatusConnecting,
+        StatusMirror,
+        StatusExtend,
+        StatusDisconnecting,
+        StatusNeedRestart
+    }
+}
