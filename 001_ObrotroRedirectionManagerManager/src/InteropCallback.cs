@@ -35,7 +35,7 @@ namespace Obrotro.RedirectionManager.Manager.Common
         public  Delegate_for_GetSessionMainWindow      GetSessionMainWindow;
         #endregion
 
-        #region IMI call for interop
+        #region COM call for interop
         /// <summary>
         /// Wraps a native function pointer in the managed delegate type chosen by code, then stores
         /// it through the delegate overload below.
